@@ -1,0 +1,129 @@
+using UnityEngine;
+
+public class PowerUps : MonoBehaviour {
+
+	public GameObject[] Magnets;
+	public GameObject[] Healths;
+	public GameObject[] Shields;
+
+	public GameObject[] Fuel;
+	public GameObject[] coins;
+	// Use this for initialization
+	void Start () 
+	{
+		for (int i = 0; i < coins.Length; i++) {
+			coins[i].SetActive( false );
+		}
+		for (int i = 0; i < Shields.Length; i++) {
+			Shields[i].SetActive( false );
+		}
+		for (int i = 0; i < Magnets.Length; i++) {
+			Magnets[i].SetActive( false );
+		}
+		for (int i = 0; i < Healths.Length; i++) {
+			Healths[i].SetActive( false );
+		}
+		for (int i = 0; i < Fuel.Length; i++) {
+			Fuel[i].SetActive( false );
+		}
+
+		for (int i = 0; i < 4; i++) {
+			int r = Random.Range( 0 , coins.Length - 1);
+
+			if( ! coins[r].gameObject.activeInHierarchy )
+			{
+				coins[r].SetActive( true );
+			}
+			else
+			{
+				i -=1;
+			}
+		}
+
+		if(!Constants.holdOtherPowerUps)
+		{
+			int rs =0;
+			rs = Random.Range( 0 , 3);
+			if( rs == 0)
+			{
+				for (int i = 0; i < Magnets.Length; i++) {
+					Magnets[i].SetActive( false );
+				}
+				int rs1 = Random.Range( 0 , Magnets.Length - 1);
+				Magnets[ rs1 ].SetActive( true );
+			}
+			else if( rs == 1)
+			{
+				for (int i = 0; i < Healths.Length; i++) {
+					Healths[i].SetActive( false );
+				}
+				int rs1 = Random.Range( 0 , Healths.Length - 1);
+				Healths[ rs1 ].SetActive( true );
+			}
+			else if( rs == 2)
+			{
+				for (int i = 0; i < Shields.Length; i++) {
+					Shields[i].SetActive( false );
+				}
+				int rs1 = Random.Range( 0 , Shields.Length - 1);
+				Shields[ rs1 ].SetActive( true );
+			}
+			else if( rs == 3)
+			{
+				for (int i = 0; i < Fuel.Length; i++) {
+					Fuel[i].SetActive( false );
+				}
+				int rs1 = Random.Range( 0 , Fuel.Length - 1);
+				Fuel[ rs1 ].SetActive( true );
+			}
+		}
+
+		InvokeRepeating ("aa" , 15 ,  11 );
+	}
+
+	void aa()
+	{
+		if(!Constants.holdOtherPowerUps)
+		{
+			int rs =0;
+			rs = Random.Range( 0 , 3);
+			if( rs == 0)
+			{
+				for (int i = 0; i < Magnets.Length; i++) {
+					Magnets[i].SetActive( false );
+				}
+				int rs1 = Random.Range( 0 , Magnets.Length - 1);
+				Magnets[ rs1 ].SetActive( true );
+			}
+			else if( rs == 1)
+			{
+				for (int i = 0; i < Healths.Length; i++) {
+					Healths[i].SetActive( false );
+				}
+				int rs1 = Random.Range( 0 , Healths.Length - 1);
+				Healths[ rs1 ].SetActive( true );
+			}
+			else if( rs == 2)
+			{
+				for (int i = 0; i < Shields.Length; i++) {
+					Shields[i].SetActive( false );
+				}
+				int rs1 = Random.Range( 0 , Shields.Length - 1);
+				Shields[ rs1 ].SetActive( true );
+			}
+			else if( rs == 3)
+			{
+				for (int i = 0; i < Fuel.Length; i++) {
+					Fuel[i].SetActive( false );
+				}
+				int rs1 = Random.Range( 0 , Fuel.Length - 1);
+				Fuel[ rs1 ].SetActive( true );
+			}
+		}
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
