@@ -43,7 +43,7 @@ public class PowerUps : MonoBehaviour {
 		if(!Constants.holdOtherPowerUps)
 		{
 			int rs =0;
-			rs = Random.Range( 0 , 3);
+			rs = Random.Range( 0 , 4);
 			if( rs == 0)
 			{
 				for (int i = 0; i < Magnets.Length; i++) {
@@ -86,7 +86,7 @@ public class PowerUps : MonoBehaviour {
 		if(!Constants.holdOtherPowerUps)
 		{
 			int rs =0;
-			rs = Random.Range( 0 , 3);
+			rs = Random.Range( 0 , 4);
 			if( rs == 0)
 			{
 				for (int i = 0; i < Magnets.Length; i++) {

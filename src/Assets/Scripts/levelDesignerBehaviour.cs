@@ -76,11 +76,15 @@ public class levelDesignerBehaviour : MonoBehaviour {
 	public void drawStartBarriers(){	// draws barriers on start of the game
 		distanceMade=stepSize*3;
 		playerPosition=0;
+		for(int i=0;i<numberOfStartSteps;i++){	// draws the first steps
+			drawBarriers();
+		}
 	}
 	
 	void checkForPlayer(){				// counts the position of a player
 		if(playerPosition<=player.position.z){
 			playerPosition+=stepSize;      // increases every interval, that was set a stepSize var
+			drawBarriers();                // draws one more step ahead
 		}
 	}
 	
