@@ -47,7 +47,7 @@ public static class Scenes {
 		GameObject[] platforms = Enumerable.Range(0, 3).Select(i => Engine.Prefab(Platform("MenuPlatform" + i))).ToArray();
 		Menu3D background = With<Menu3D>("Menu3D");
 		background.spawnPtr = Go("MenuSpawn", background.gameObject).transform;
-		background.Length = 40;
+		background.Length = 60;
 		background.platforms = platforms;
 		With<PlatformManager>("PlatformManager").platform = platforms;
 		With<MovementTerian>("Terrain").speed = 5;
@@ -103,8 +103,8 @@ public static class Scenes {
 
 		Endless track = With<Endless>("Track");
 		track.spawnPtr = Go("TrackSpawn", track.gameObject).transform;
-		track.spawnPtr.position = Vector3.forward * 100;
-		track.Length = 40;
+		track.spawnPtr.position = Vector3.forward * 150;
+		track.Length = 60;
 		track.platforms = Enumerable.Range(0, 3).Select(TrackPlatform).ToArray();
 
 		gamePlayManager p = With<gamePlayManager>("gamePlayManager");
@@ -187,7 +187,7 @@ public static class Scenes {
 	// a platform, with its "Spwan Point" at its far end
 	static GameObject Platform(string name) {
 		GameObject p = Go(name);
-		Go("Spwan Point", p, true, Vector3.forward * 40);
+		Go("Spwan Point", p, true, Vector3.forward * 60);
 		return p;
 	}
 
