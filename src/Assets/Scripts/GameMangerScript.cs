@@ -368,6 +368,7 @@ public class GameMangerScript : MonoBehaviour {
 	}
 	void yessssControls()
 	{
+		PlayerPrefs.SetInt( Constants.first_TimeControlers , 0 );	// controls are chosen: no longer a first run
 		controlsType = 0;
 		controls	= 0;
 		controlsType = PlayerPrefs.GetInt( Constants.ControlType);
