@@ -22,6 +22,7 @@ public class GameplayJobs : Game {
 		float[] barriers = All("Barrier(Clone)").Select(b => b.transform.position.z).ToArray();
 		Assert.NotEmpty(barriers);
 		Assert.All(barriers, z => Assert.True(z > Ship.transform.position.z));
+		Assert.True(barriers.Max() > 300);
 		Do("wait 4");
 		Assert.InRange(Ship.transform.position.z - Find("CameraRig").transform.position.z, 9f, 10.5f);
 		Assert.Equal(new[] { 150f, 210f, 270f }, new[] { "G0", "G1", "G2" }.Select(n => Find(n).transform.position.z));
