@@ -53,7 +53,7 @@ public class GameplayJobs : Game {
 
 	[Fact]
 	public void CoinsAndPickUps() {
-		Fly(4);
+		Fly(5);
 		Do("wait 2", "hit Ship0(Clone) Coin");
 		Assert.Equal("1", Text("Score"));
 		Assert.Equal(1, PlayerPrefs.GetFloat("maxScore"));

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -81,12 +82,20 @@ public class Rules : Game {
 
 	[Fact]
 	public void EachPlatformLightsFourCoinsAndOnePowerUp() {
-		Fly(13);
+		Fly(6);
 		Do("wait 8");
 		PowerUps[] platforms = Object.FindObjectsOfType(typeof(PowerUps)).Cast<PowerUps>().ToArray();
 		Assert.All(platforms, p => Assert.Equal(4, p.coins.Count(c => c.activeSelf)));
 		GameObject[][] kinds = platforms.Select(p => new[] { p.Magnets[0], p.Healths[0], p.Shields[0], p.Fuel[0] }).ToArray();
 		Assert.All(kinds, k => Assert.Equal(1, k.Count(g => g.activeSelf)));
 		Assert.Equal(4, kinds.SelectMany(k => k).Where(g => g.activeSelf).Select(g => g.name).Distinct().Count());
+		Assert.Contains(platforms, p => p.coins[p.coins.Length - 1].activeSelf);
+		// a platform of fewer than four coins lights them all, and any of two power-ups can be drawn
+		PowerUps[] small = Enumerable.Range(0, 8).Select(i => new GameObject("Small").AddComponent<PowerUps>()).ToArray();
+		GameObject[] Some(int n) => Enumerable.Range(0, n).Select(j => new GameObject("Item" + j)).ToArray();
+		foreach (PowerUps p in small) (p.coins, p.Magnets, p.Healths, p.Shields, p.Fuel) = (Some(3), Some(2), Some(2), Some(2), Some(2));
+		Assert.True(Task.Run(() => Do("wait 0.1")).Wait(5000));
+		Assert.All(small, p => Assert.All(p.coins, c => Assert.True(c.activeSelf)));
+		Assert.Contains(small, p => new[] { p.Magnets, p.Healths, p.Shields, p.Fuel }.Any(k => k[1].activeSelf));
 	}
 }

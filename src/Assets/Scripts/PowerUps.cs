@@ -27,8 +27,8 @@ public class PowerUps : MonoBehaviour {
 			Fuel[i].SetActive( false );
 		}
 
-		for (int i = 0; i < 4; i++) {
-			int r = Random.Range( 0 , coins.Length - 1);
+		for (int i = 0; i < 4 && i < coins.Length; i++) {
+			int r = Random.Range( 0 , coins.Length );
 
 			if( ! coins[r].gameObject.activeInHierarchy )
 			{
@@ -49,7 +49,7 @@ public class PowerUps : MonoBehaviour {
 				for (int i = 0; i < Magnets.Length; i++) {
 					Magnets[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Magnets.Length - 1);
+				int rs1 = Random.Range( 0 , Magnets.Length );
 				Magnets[ rs1 ].SetActive( true );
 			}
 			else if( rs == 1)
@@ -57,7 +57,7 @@ public class PowerUps : MonoBehaviour {
 				for (int i = 0; i < Healths.Length; i++) {
 					Healths[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Healths.Length - 1);
+				int rs1 = Random.Range( 0 , Healths.Length );
 				Healths[ rs1 ].SetActive( true );
 			}
 			else if( rs == 2)
@@ -65,7 +65,7 @@ public class PowerUps : MonoBehaviour {
 				for (int i = 0; i < Shields.Length; i++) {
 					Shields[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Shields.Length - 1);
+				int rs1 = Random.Range( 0 , Shields.Length );
 				Shields[ rs1 ].SetActive( true );
 			}
 			else if( rs == 3)
@@ -73,7 +73,7 @@ public class PowerUps : MonoBehaviour {
 				for (int i = 0; i < Fuel.Length; i++) {
 					Fuel[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Fuel.Length - 1);
+				int rs1 = Random.Range( 0 , Fuel.Length );
 				Fuel[ rs1 ].SetActive( true );
 			}
 		}
@@ -92,7 +92,7 @@ public class PowerUps : MonoBehaviour {
 				for (int i = 0; i < Magnets.Length; i++) {
 					Magnets[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Magnets.Length - 1);
+				int rs1 = Random.Range( 0 , Magnets.Length );
 				Magnets[ rs1 ].SetActive( true );
 			}
 			else if( rs == 1)
@@ -100,7 +100,7 @@ public class PowerUps : MonoBehaviour {
 				for (int i = 0; i < Healths.Length; i++) {
 					Healths[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Healths.Length - 1);
+				int rs1 = Random.Range( 0 , Healths.Length );
 				Healths[ rs1 ].SetActive( true );
 			}
 			else if( rs == 2)
@@ -108,7 +108,7 @@ public class PowerUps : MonoBehaviour {
 				for (int i = 0; i < Shields.Length; i++) {
 					Shields[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Shields.Length - 1);
+				int rs1 = Random.Range( 0 , Shields.Length );
 				Shields[ rs1 ].SetActive( true );
 			}
 			else if( rs == 3)
@@ -116,7 +116,7 @@ public class PowerUps : MonoBehaviour {
 				for (int i = 0; i < Fuel.Length; i++) {
 					Fuel[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Fuel.Length - 1);
+				int rs1 = Random.Range( 0 , Fuel.Length );
 				Fuel[ rs1 ].SetActive( true );
 			}
 		}
