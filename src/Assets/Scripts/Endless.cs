@@ -36,7 +36,7 @@ public class Endless : MonoBehaviour {
 	}
 	void starting( )
 	{
-		GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ].gameObject , spawnPtr.position , Quaternion.identity);
+		GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ] , spawnPtr.position , Quaternion.identity);
 
 		G.name = "G"+counter;
 	}
@@ -64,15 +64,15 @@ public class Endless : MonoBehaviour {
 				spawnRandowm++;
 			}
 			spawnPtr.position = new Vector3( spawnPtr.position.x , spawnPtr.position.y , spawnPtr.position.z + Length);
-			GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ].gameObject , spawnPtr.position , Quaternion.identity);
+			GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ] , spawnPtr.position , Quaternion.identity);
 			G.name = "G"+counter;
 
 
 			if( counter  > 100)
 			{
 				int t =  counter - 100;
-				GameObject c = GameObject.Find("G"+t.ToString()).gameObject;
-				Destroy( c.gameObject , 0.1f );
+				GameObject c = GameObject.Find("G"+t.ToString());
+				Destroy( c , 0.1f );
 			}
 		}
 	}

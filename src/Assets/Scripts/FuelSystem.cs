@@ -29,9 +29,9 @@ public class FuelSystem : MonoBehaviour {
 	void Start () {
 
 
-		Health_img = GameObject.FindGameObjectWithTag ("healthimg").gameObject.GetComponent<Image> ();
-		fuel_img = GameObject.FindGameObjectWithTag ("fuelimg").gameObject.GetComponent<Image> ();
-		shield_img = GameObject.FindGameObjectWithTag ("shieldimg").gameObject.GetComponent<Image> ();
+		Health_img = GameObject.FindGameObjectWithTag ("healthimg").GetComponent<Image> ();
+		fuel_img = GameObject.FindGameObjectWithTag ("fuelimg").GetComponent<Image> ();
+		shield_img = GameObject.FindGameObjectWithTag ("shieldimg").GetComponent<Image> ();
 
 
 

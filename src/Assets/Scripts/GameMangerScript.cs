@@ -141,8 +141,6 @@ public class GameMangerScript : MonoBehaviour {
 		
 
 
-		controlsType = 0;
-		controls	= 0;
 		controlsType = PlayerPrefs.GetInt( Constants.ControlType);
 		controls = PlayerPrefs.GetInt ( Constants.Controls);
 
@@ -315,9 +313,7 @@ public class GameMangerScript : MonoBehaviour {
 		
 		//add currency
 		
-		int cash = 0;
-		
-		cash = PlayerPrefs.GetInt( Constants.cash );
+		int cash = PlayerPrefs.GetInt( Constants.cash );
 		
 		print("cnt cash b4 = "  + cash);
 		
@@ -369,8 +365,6 @@ public class GameMangerScript : MonoBehaviour {
 	void yessssControls()
 	{
 		PlayerPrefs.SetInt( Constants.first_TimeControlers , 0 );	// controls are chosen: no longer a first run
-		controlsType = 0;
-		controls	= 0;
 		controlsType = PlayerPrefs.GetInt( Constants.ControlType);
 		controls = PlayerPrefs.GetInt ( Constants.Controls);
 		

@@ -34,7 +34,7 @@ public class Menu3D : MonoBehaviour {
 	}
 	void starting( )
 	{
-		GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ].gameObject , spawnPtr.position , Quaternion.identity);
+		GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ] , spawnPtr.position , Quaternion.identity);
 		
 		G.name = "G"+counter;
 	}
@@ -63,15 +63,15 @@ public class Menu3D : MonoBehaviour {
 			
 			Debug.Log(spawnRandowm);
 			spawnPtr.position = new Vector3( spawnPtr.position.x , spawnPtr.position.y , spawnPtr.position.z - Length);
-			GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ].gameObject , spawnPtr.position , Quaternion.identity);
+			GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ] , spawnPtr.position , Quaternion.identity);
 			G.name = "G"+counter;
 			
 			
 			if( counter  > 1000)
 			{
 				int t =  counter - 1000;
-				GameObject c = GameObject.Find("G"+t.ToString()).gameObject;
-				Destroy( c.gameObject , 0.1f );
+				GameObject c = GameObject.Find("G"+t.ToString());
+				Destroy( c , 0.1f );
 			}
 		}
 	}

@@ -116,7 +116,7 @@ public class Menu_Manager : MonoBehaviour {
 
 	 void Update () 
 	{
-		if(Input.GetKeyDown (KeyCode.Escape) && Canvas[0].gameObject.activeInHierarchy ) 
+		if(Input.GetKeyDown (KeyCode.Escape) && Canvas[0].activeInHierarchy ) 
 		{
 			Exit_Panel.SetActive( true );
 		}

@@ -30,7 +30,7 @@ public class PowerUps : MonoBehaviour {
 		for (int i = 0; i < 4 && i < coins.Length; i++) {
 			int r = Random.Range( 0 , coins.Length );
 
-			if( ! coins[r].gameObject.activeInHierarchy )
+			if( ! coins[r].activeInHierarchy )
 			{
 				coins[r].SetActive( true );
 			}
@@ -42,8 +42,7 @@ public class PowerUps : MonoBehaviour {
 
 		if(!Constants.holdOtherPowerUps)
 		{
-			int rs =0;
-			rs = Random.Range( 0 , 4);
+			int rs = Random.Range( 0 , 4);
 			if( rs == 0)
 			{
 				for (int i = 0; i < Magnets.Length; i++) {
@@ -85,8 +84,7 @@ public class PowerUps : MonoBehaviour {
 	{
 		if(!Constants.holdOtherPowerUps)
 		{
-			int rs =0;
-			rs = Random.Range( 0 , 4);
+			int rs = Random.Range( 0 , 4);
 			if( rs == 0)
 			{
 				for (int i = 0; i < Magnets.Length; i++) {

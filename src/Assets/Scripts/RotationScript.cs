@@ -12,7 +12,7 @@ public class RotationScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if(gameObject.transform.parent.transform.parent.name == "b" )
+		if(transform.parent.parent.name == "b" )
 		{
 			transform.Rotate( transform.localEulerAngles.x , - ( speed * Time.deltaTime ) , transform.localEulerAngles.z );
 		}

@@ -141,9 +141,7 @@ public class VehicleSelectionScript : MonoBehaviour {
 	void showCurrency( )
 	{
 		
-		int cnt_cash = 0;
-		
-		cnt_cash = PlayerPrefs.GetInt( Constants.cash);
+		int cnt_cash = PlayerPrefs.GetInt( Constants.cash);
 		
 		
 		Available_cash.text = cnt_cash.ToString ();

@@ -116,7 +116,7 @@ Gametrack.StartTrack();
 		
 		player = (GameObject)Instantiate(shipPrefab[curntShip],startPosition,Quaternion.identity); // creates a ship
 		Camera.main.transform.parent.gameObject.GetComponent<cameraBehaviour>().setPlayer(player.transform); // sends transform to the main camera
-		player.gameObject.GetComponent<shipScript>().prepareShip(); // prepares all of the parameters for a ship
+		player.GetComponent<shipScript>().prepareShip(); // prepares all of the parameters for a ship
 		foreach(GameObject go in inputManagers){					// sends Player's ship's state to input managers
 			go.SendMessage("setPlayer", player);
 		}
@@ -220,14 +220,11 @@ Gametrack.StartTrack();
 
 	public void CalculateBonus()
 	{
-		int score = 0;
-		score=(int)this.score * 10;
+		int score=(int)this.score * 10;
 		scoreFinal.text = this.score.ToString()+" X  10  = "+score.ToString();
-		int distance = 0;
-		distance = (int)this.distance;
+		int distance = (int)this.distance;
 		distanceFinal.text = distance.ToString()+"\nMax distance: "+maxDistance.ToString();
-		int CalculatedScore =0;
-		CalculatedScore = PlayerPrefs.GetInt(Constants.cash);
+		int CalculatedScore = PlayerPrefs.GetInt(Constants.cash);
 		CalculatedScore =CalculatedScore + score;
 		PlayerPrefs.SetInt(Constants.cash,CalculatedScore);
 	}
@@ -271,7 +268,6 @@ Gametrack.StartTrack();
 public static class ExtensionMethods
 { 
 	public static gamePlayManager findGPM(this GameObject go){
-	    gamePlayManager gpm=GameObject.Find("gamePlayManager").GetComponent<gamePlayManager>();
-		return gpm;
+	    return GameObject.Find("gamePlayManager").GetComponent<gamePlayManager>();
 	}
 }

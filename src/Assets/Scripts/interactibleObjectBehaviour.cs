@@ -30,8 +30,8 @@ public class interactibleObjectBehaviour : MonoBehaviour {
 
 	void Start()
 	{
-		playerr = GameObject.FindGameObjectWithTag("Player").gameObject;
-		gpm=this.gameObject.findGPM()as gamePlayManager;		// refference to gamePlayManager script
+		playerr = GameObject.FindGameObjectWithTag("Player");
+		gpm=this.gameObject.findGPM();		// refference to gamePlayManager script
 	}
 
 	void Update()

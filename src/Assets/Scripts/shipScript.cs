@@ -157,7 +157,7 @@ public class shipScript : destroyableObjectBahviour {		// it's a player's ship
 		if(Mathf.Abs(z)>0.01f){
 			rb.MoveRotation(rb.rotation*Quaternion.Euler(0,0,rotationSpeed*Time.deltaTime*d));
 		}
-		Vector2 velocity = (Vector2)rb.velocity; 
+		Vector2 velocity = rb.velocity; 
 		if(velocity.x>0 && transform.position.x > border.x || velocity.x<0 && transform.position.x < -border.x){  // if ship goes out of it's moving border, stops it
 			rb.velocity = new Vector3(0,rb.velocity.y,rb.velocity.z);
 		}
@@ -169,7 +169,7 @@ public class shipScript : destroyableObjectBahviour {		// it's a player's ship
 	void OnCollisionEnter(Collision other){   // is called when player's ship has collided with something(obstacle) and applies the damage
 		CancelInvoke ("disableStruggle");
 		an.SetInteger ("state", 1);
-		Invoke ("disableStruggle", 1 * 1);
+		Invoke ("disableStruggle", 1);
 		ao.PlayOneShot(collisionSound);
 		applyDamage(damageFromCollision);
 	}
@@ -177,7 +177,7 @@ public class shipScript : destroyableObjectBahviour {		// it's a player's ship
 	{
 		CancelInvoke ("disableStruggle");
 		an.SetInteger ("state", 1);
-		Invoke ("disableStruggle", 1 * 1);
+		Invoke ("disableStruggle", 1);
 		ao.PlayOneShot(collisionSound);
 	}
 
