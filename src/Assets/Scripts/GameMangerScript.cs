@@ -94,9 +94,9 @@ public class GameMangerScript : MonoBehaviour {
 		starting.SetActive ( true );
 		Invoke( "aa1" , 3.6f );
 
-		if (!PlayerPrefs.HasKey ("controls")) {
+		if (!PlayerPrefs.HasKey (Constants.first_TimeControlers)) {
 			
-			PlayerPrefs.SetInt ("controls", 1);
+			PlayerPrefs.SetInt (Constants.first_TimeControlers, 1);
 		}
 
 		if (PlayerPrefs.GetInt (Constants.first_TimeControlers) == 1) {
