@@ -96,7 +96,7 @@ public class GameplayJobs : Game {
 		Assert.True(Fill("FuelBar") > 0.99f);
 		Do("GameManager ShieldCall");
 		Assert.Equal(600, Cash);
-		Assert.True(Shown("Shield") && Constants.inVinsible);
+		Assert.True(Shown("Shield") && Constants.invincible);
 	}
 
 	[Fact]

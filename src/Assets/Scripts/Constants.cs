@@ -79,7 +79,7 @@ public class Constants : MonoBehaviour {
 
 	public static string Controls = "contrls";
 
-	  public static bool inVinsible;
+	  public static bool invincible;
 	public static bool Magnetpower;
 
 	public static bool Fuel;

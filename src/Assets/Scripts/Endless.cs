@@ -13,7 +13,7 @@ public class Endless : MonoBehaviour {
 	public static bool track;
 	bool first;
 
-	int spawnRandowm;
+	int spawnIndex;
 
 	void Awake() {
 	}
@@ -21,11 +21,11 @@ public class Endless : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		spawnRandowm= 2;
+		spawnIndex= 2;
 
 		counter = 0 ;
 		track = false;
-		InvokeRepeating ("continue1" , 0.1f ,  2.1f );
+		InvokeRepeating ("spawnNext" , 0.1f ,  2.1f );
 
 		first = false;
 	}
@@ -36,11 +36,11 @@ public class Endless : MonoBehaviour {
 	}
 	void starting( )
 	{
-		GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ] , spawnPtr.position , Quaternion.identity);
+		GameObject G = ( GameObject )Instantiate( platforms[ spawnIndex ] , spawnPtr.position , Quaternion.identity);
 
 		G.name = "G"+counter;
 	}
-	void continue1( )
+	void spawnNext( )
 	{
 		if(track)
 		{
@@ -55,16 +55,16 @@ public class Endless : MonoBehaviour {
 			counter++;
 
 
-			if( spawnRandowm >= 2)
+			if( spawnIndex >= 2)
 			{
-				spawnRandowm = 0;
+				spawnIndex = 0;
 			}
 			else
 			{
-				spawnRandowm++;
+				spawnIndex++;
 			}
 			spawnPtr.position = new Vector3( spawnPtr.position.x , spawnPtr.position.y , spawnPtr.position.z + Length);
-			GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ] , spawnPtr.position , Quaternion.identity);
+			GameObject G = ( GameObject )Instantiate( platforms[ spawnIndex ] , spawnPtr.position , Quaternion.identity);
 			G.name = "G"+counter;
 
 

@@ -41,7 +41,7 @@ public class GameMangerScript : MonoBehaviour {
 			cash-=200;
 			PlayerPrefs.SetInt( Constants.cash , cash );
 			FindObjectOfType<shipScript>().ActivateMagnet();
-			aa1();
+			hideStarting();
 		}
 		else
 		{
@@ -57,7 +57,7 @@ public class GameMangerScript : MonoBehaviour {
 			cash-=300;
 			PlayerPrefs.SetInt( Constants.cash , cash );
 			FindObjectOfType<FuelSystem>().UpdateFuel();
-			aa1();
+			hideStarting();
 		}
 		else
 		{
@@ -73,7 +73,7 @@ public class GameMangerScript : MonoBehaviour {
 			PlayerPrefs.SetInt( Constants.cash , cash );
 			FBX_Sound( );
 			FindObjectOfType<shipScript>().ActivateShield();
-			aa1();
+			hideStarting();
 		}
 		else
 		{
@@ -84,7 +84,7 @@ public class GameMangerScript : MonoBehaviour {
 
 
 
-	void aa1()
+	void hideStarting()
 	{
 		starting.SetActive ( false );
 	}
@@ -92,7 +92,7 @@ public class GameMangerScript : MonoBehaviour {
 	void Awake()
 	{
 		starting.SetActive ( true );
-		Invoke( "aa1" , 3.6f );
+		Invoke( "hideStarting" , 3.6f );
 
 		if (!PlayerPrefs.HasKey (Constants.first_TimeControlers)) {
 			
@@ -127,7 +127,7 @@ public class GameMangerScript : MonoBehaviour {
 		Constants.Finished = false;
 		Constants.Fuel = false;
 
-		Constants.inVinsible = false;
+		Constants.invincible = false;
 		Constants.Magnetpower = false;
 
 		Constants.holdOtherPowerUps = false;
@@ -345,7 +345,7 @@ public class GameMangerScript : MonoBehaviour {
 		
 		PlayerPrefs.SetInt( Constants.ControlType , 0 );
 		PlayerPrefs.SetInt( Constants.Controls , 0 );
-		yessssControls ();
+		applyControls ();
 	}
 	
 	public  void leftControls()
@@ -353,16 +353,16 @@ public class GameMangerScript : MonoBehaviour {
 		
 		PlayerPrefs.SetInt( Constants.ControlType , 0 );
 		PlayerPrefs.SetInt( Constants.Controls , 1 );
-		yessssControls ();
+		applyControls ();
 	}
 	
 	public  void tiltControls()
 	{
 		
 		PlayerPrefs.SetInt( Constants.ControlType , 1 );
-		yessssControls ();
+		applyControls ();
 	}
-	void yessssControls()
+	void applyControls()
 	{
 		PlayerPrefs.SetInt( Constants.first_TimeControlers , 0 );	// controls are chosen: no longer a first run
 		controlsType = PlayerPrefs.GetInt( Constants.ControlType);

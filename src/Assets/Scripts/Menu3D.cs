@@ -14,16 +14,16 @@ public class Menu3D : MonoBehaviour {
 	bool track;
 	bool first;
 
-	int spawnRandowm;
+	int spawnIndex;
 
 	// Use this for initialization
 	void Start () {
 		
 		
-		spawnRandowm= 2;
+		spawnIndex= 2;
 		counter = 0 ;
 		track = true;
-		InvokeRepeating ("continue1" , 0f ,  2.5f );
+		InvokeRepeating ("spawnNext" , 0f ,  2.5f );
 		
 		first = false;
 	}
@@ -34,11 +34,11 @@ public class Menu3D : MonoBehaviour {
 	}
 	void starting( )
 	{
-		GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ] , spawnPtr.position , Quaternion.identity);
+		GameObject G = ( GameObject )Instantiate( platforms[ spawnIndex ] , spawnPtr.position , Quaternion.identity);
 		
 		G.name = "G"+counter;
 	}
-	void continue1( )
+	void spawnNext( )
 	{
 		if(track)
 		{
@@ -52,18 +52,18 @@ public class Menu3D : MonoBehaviour {
 			counter++;
 			
 			
-			if( spawnRandowm >= 2)
+			if( spawnIndex >= 2)
 			{
-				spawnRandowm = 0;
+				spawnIndex = 0;
 			}
 			else
 			{
-				spawnRandowm++;
+				spawnIndex++;
 			}
 			
-			Debug.Log(spawnRandowm);
+			Debug.Log(spawnIndex);
 			spawnPtr.position = new Vector3( spawnPtr.position.x , spawnPtr.position.y , spawnPtr.position.z - Length);
-			GameObject G = ( GameObject )Instantiate( platforms[ spawnRandowm ] , spawnPtr.position , Quaternion.identity);
+			GameObject G = ( GameObject )Instantiate( platforms[ spawnIndex ] , spawnPtr.position , Quaternion.identity);
 			G.name = "G"+counter;
 			
 			

@@ -20,13 +20,13 @@ public class Menu_Manager : MonoBehaviour {
 	AsyncOperation async;
 	public Image loadingBar;
 
-	int actor;
+	int activePlane;
 
 	public static bool firstPlay;
 	void Awake()
 	{
 		firstPlay = false;
-		actor = 0;
+		activePlane = 0;
 		Time.timeScale = 1;
 		print(" M-M ");
 	}
@@ -82,7 +82,7 @@ public class Menu_Manager : MonoBehaviour {
 			{
 				planes[i].SetActive (false);
 			}
-			planes[actor].SetActive (true);
+			planes[activePlane].SetActive (true);
 		}
 		
 		Canvas[1].SetActive(true);
@@ -204,7 +204,7 @@ public class Menu_Manager : MonoBehaviour {
 		{
 			if(planes[i].activeInHierarchy)
 			{
-				actor = i;
+				activePlane = i;
 			}
 			planes[i].SetActive(false);
 		}

@@ -42,80 +42,80 @@ public class PowerUps : MonoBehaviour {
 
 		if(!Constants.holdOtherPowerUps)
 		{
-			int rs = Random.Range( 0 , 4);
-			if( rs == 0)
+			int kind = Random.Range( 0 , 4);
+			if( kind == 0)
 			{
 				for (int i = 0; i < Magnets.Length; i++) {
 					Magnets[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Magnets.Length );
-				Magnets[ rs1 ].SetActive( true );
+				int index = Random.Range( 0 , Magnets.Length );
+				Magnets[ index ].SetActive( true );
 			}
-			else if( rs == 1)
+			else if( kind == 1)
 			{
 				for (int i = 0; i < Healths.Length; i++) {
 					Healths[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Healths.Length );
-				Healths[ rs1 ].SetActive( true );
+				int index = Random.Range( 0 , Healths.Length );
+				Healths[ index ].SetActive( true );
 			}
-			else if( rs == 2)
+			else if( kind == 2)
 			{
 				for (int i = 0; i < Shields.Length; i++) {
 					Shields[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Shields.Length );
-				Shields[ rs1 ].SetActive( true );
+				int index = Random.Range( 0 , Shields.Length );
+				Shields[ index ].SetActive( true );
 			}
-			else if( rs == 3)
+			else if( kind == 3)
 			{
 				for (int i = 0; i < Fuel.Length; i++) {
 					Fuel[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Fuel.Length );
-				Fuel[ rs1 ].SetActive( true );
+				int index = Random.Range( 0 , Fuel.Length );
+				Fuel[ index ].SetActive( true );
 			}
 		}
 
-		InvokeRepeating ("aa" , 15 ,  11 );
+		InvokeRepeating ("drawPowerUp" , 15 ,  11 );
 	}
 
-	void aa()
+	void drawPowerUp()
 	{
 		if(!Constants.holdOtherPowerUps)
 		{
-			int rs = Random.Range( 0 , 4);
-			if( rs == 0)
+			int kind = Random.Range( 0 , 4);
+			if( kind == 0)
 			{
 				for (int i = 0; i < Magnets.Length; i++) {
 					Magnets[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Magnets.Length );
-				Magnets[ rs1 ].SetActive( true );
+				int index = Random.Range( 0 , Magnets.Length );
+				Magnets[ index ].SetActive( true );
 			}
-			else if( rs == 1)
+			else if( kind == 1)
 			{
 				for (int i = 0; i < Healths.Length; i++) {
 					Healths[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Healths.Length );
-				Healths[ rs1 ].SetActive( true );
+				int index = Random.Range( 0 , Healths.Length );
+				Healths[ index ].SetActive( true );
 			}
-			else if( rs == 2)
+			else if( kind == 2)
 			{
 				for (int i = 0; i < Shields.Length; i++) {
 					Shields[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Shields.Length );
-				Shields[ rs1 ].SetActive( true );
+				int index = Random.Range( 0 , Shields.Length );
+				Shields[ index ].SetActive( true );
 			}
-			else if( rs == 3)
+			else if( kind == 3)
 			{
 				for (int i = 0; i < Fuel.Length; i++) {
 					Fuel[i].SetActive( false );
 				}
-				int rs1 = Random.Range( 0 , Fuel.Length );
-				Fuel[ rs1 ].SetActive( true );
+				int index = Random.Range( 0 , Fuel.Length );
+				Fuel[ index ].SetActive( true );
 			}
 		}
 	}

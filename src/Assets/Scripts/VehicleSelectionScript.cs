@@ -116,17 +116,17 @@ public class VehicleSelectionScript : MonoBehaviour {
 
 	public void Buy_Vehicle()
 	{
-		int r1 = 0;
+		int price = 0;
 
-		int.TryParse( veh_price[Current_vehicle] , out r1);
+		int.TryParse( veh_price[Current_vehicle] , out price);
 		
 
 		int cash = PlayerPrefs.GetInt( Constants.cash , 0);
 		
-		if ( cash >= r1)
+		if ( cash >= price)
 		{
 			print("buy successfull..");
-			cash -= r1;
+			cash -= price;
 			PlayerPrefs.SetInt( Constants.cash , cash );		
 			PlayerPrefs.SetInt("car_" + Current_vehicle.ToString(), 1);
 			showCurrency();

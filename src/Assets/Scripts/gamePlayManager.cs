@@ -75,10 +75,10 @@ public class gamePlayManager : MonoBehaviour {
 		maxDistance=PlayerPrefs.GetFloat("maxDistance");		// refference to ship states - maxDistance, refreshes every new record
 		
 		startGame();		// calls a StartGame method, which starts the game
-	StartCoroutine(Doit());	
+	StartCoroutine(startTrackLater());	
 	}
 
-	IEnumerator Doit()
+	IEnumerator startTrackLater()
 	{
 yield return new WaitForSeconds(0.3f);	
 Gametrack.StartTrack();

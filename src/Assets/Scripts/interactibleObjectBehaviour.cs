@@ -56,7 +56,7 @@ public class interactibleObjectBehaviour : MonoBehaviour {
 				
 			}
 			gameObject.SetActive(false);						  // disables the game object
-			if(plusHealth<0 && !Constants.inVinsible){										  // if plusHealth is negative and there is no vinsible
+			if(plusHealth<0 && !Constants.invincible){										  // if plusHealth is negative and the ship is not invincible
 				Debug.Log("=====================");					  
 				player.gameObject.GetComponent<shipScript>().My_Camerashake();
 				player.gameObject.SendMessage("applyDamage", plusHealth, SendMessageOptions.DontRequireReceiver);      // applies damage to the player's ship

@@ -234,7 +234,7 @@ Constants.holdOtherPowerUps = true;
 
 	public void ActivateShield()
 	{
-		Constants.inVinsible = true;
+		Constants.invincible = true;
 Constants.holdOtherPowerUps = true;
 		Shield.SetActive(true);
 		this.gameObject.GetComponent<FuelSystem>().updateShield();
@@ -243,7 +243,7 @@ Constants.holdOtherPowerUps = true;
 	IEnumerator shielding(){ 
 		yield return new WaitForSeconds(ShieldTime);
 		Shield.SetActive(false);
-		Constants.inVinsible = false;
+		Constants.invincible = false;
 		Constants.holdOtherPowerUps = false;
 	}
 }
