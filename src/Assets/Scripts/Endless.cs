@@ -71,7 +71,7 @@ public class Endless : MonoBehaviour {
 			if( counter  > 100)
 			{
 				int t =  counter - 100;
-				GameObject c = GameObject.Find("G"+t.ToString());
+				GameObject c = GameObject.Find("G"+t.ToString()).gameObject;
 				Destroy( c , 0.1f );
 			}
 		}

@@ -70,7 +70,7 @@ public class Menu3D : MonoBehaviour {
 			if( counter  > 1000)
 			{
 				int t =  counter - 1000;
-				GameObject c = GameObject.Find("G"+t.ToString());
+				GameObject c = GameObject.Find("G"+t.ToString()).gameObject;
 				Destroy( c , 0.1f );
 			}
 		}

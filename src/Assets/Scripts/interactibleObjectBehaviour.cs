@@ -30,7 +30,7 @@ public class interactibleObjectBehaviour : MonoBehaviour {
 
 	void Start()
 	{
-		playerr = GameObject.FindGameObjectWithTag("Player");
+		playerr = GameObject.FindGameObjectWithTag("Player").gameObject;
 		gpm=this.gameObject.findGPM();		// refference to gamePlayManager script
 	}
 
